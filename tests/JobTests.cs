@@ -30,7 +30,7 @@ public class JobTests
 
         CreateExcelFile.DisplayInExcel(CreateExcelFile.ReturnArray(folder));
 
-        Excel._Worksheet sheet = Excel.Application.VisibleApplications.Last().ActiveSheet;
+        Excel._Worksheet sheet = Excel.Application.Running.Last().ActiveSheet;
         Func<int, string> row = r => string.Join("|", Enumerable.Range(1, 5).Select(c => (string)sheet.Cells[r, c].Value2));
         Assert.Equal(3, sheet.UsedRange.Rows.Count);
         Assert.Equal("Folder|File Name with Extension|Extension|File Name|New File Name", row(1));
@@ -41,13 +41,25 @@ public class JobTests
     [Fact]
     public void ProcessFilesRenamesFromTheWorkbook()
     {
-        var folder = NewFolder("a.jpg", "b.jpg", "taken.jpg");
+        var folder = NewFolder("a.jpg", "b.jpg", "c.jpg", "taken.jpg");
         var book = Path.Combine(folder, "list.xlsx");
         Func<string, string, Dictionary<string, object>> row = (name, newName) => new Dictionary<string, object>
             { ["A"] = folder, ["B"] = name, ["C"] = Path.GetExtension(name), ["D"] = Path.GetFileNameWithoutExtension(name), ["E"] = newName };
-        MiniExcel.SaveAs(book, new[] { row("File Name with Extension", "New File Name"), row("a.jpg", "renamed"), row("b.jpg", "taken"), row("gone.jpg", "new") }, printHeader: false);
+        MiniExcel.SaveAs(book, new[] { row("File Name with Extension", "New File Name"), row("a.jpg", "renamed"), row("b.jpg", "taken"), row("c.jpg", null), row("gone.jpg", "new") }, printHeader: false);
 
-        // Closes the counts' message box from inside its modal loop, reading its text on the way.
+        Assert.Equal("1 files renamed succesfully\n1 files unchanged", ShownBy(() => ReadFile.readExcelFile(book)));
+        Assert.Equal(new[] { "b.jpg", "c.jpg", "list.xlsx", "renamed.jpg", "taken.jpg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
+
+        // A file that is not a workbook is reported, and the hidden Excel still quits.
+        var running = Excel.Application.Running.Count;
+        Assert.NotNull(ShownBy(() => ReadFile.readExcelFile(Path.Combine(folder, "b.jpg"))));
+        Assert.Equal(running, Excel.Application.Running.Count);
+    }
+
+    // Runs Process Files and returns the text of the message box it shows, closing the box from
+    // inside its modal loop.
+    static string ShownBy(Action job)
+    {
         string shown = null;
         var timer = new Timer { Interval = 200 };
         timer.Tick += (sender, e) =>
@@ -60,10 +72,8 @@ public class JobTests
         };
         timer.Start();
 
-        // After the message, Marshal.ReleaseComObject refuses the stand-in's objects: Mono has no COM.
-        Assert.Throws<ArgumentException>(() => ReadFile.readExcelFile(book));
-
-        Assert.Equal("1 files renamed succesfully\n1 files unchanged", shown);
-        Assert.Equal(new[] { "b.jpg", "list.xlsx", "renamed.jpg", "taken.jpg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
+        // At the end, Marshal.ReleaseComObject refuses the stand-in's objects: Mono has no COM.
+        Assert.Throws<ArgumentException>(job);
+        return shown;
     }
 }

@@ -9,24 +9,20 @@ namespace Microsoft.Office.Interop.Excel
 {
     public class Application
     {
-        // Excel's window can't open here: each Application made visible is kept, so that a test can
-        // read the sheet the user would see.
-        public static readonly List<Application> VisibleApplications = new List<Application>();
+        // Excel's window can't open here: each Application is kept until it quits, so that a test
+        // can read the sheet the user would see and find any Excel left running.
+        public static readonly List<Application> Running = new List<Application>();
 
-        private bool visible;
+        public Application() { Running.Add(this); }
 
         public Workbooks Workbooks { get; } = new Workbooks();
 
-        public bool Visible
-        {
-            get { return visible; }
-            set { visible = value; if (value) VisibleApplications.Add(this); }
-        }
+        public bool Visible { get; set; }
 
         // The first sheet of the workbook added or opened last.
         public _Worksheet ActiveSheet => Workbooks.books.Last().Sheets[1];
 
-        public void Quit() { }
+        public void Quit() { Running.Remove(this); }
     }
 
     public class Workbooks
