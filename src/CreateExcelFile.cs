@@ -10,14 +10,18 @@ namespace Picd
 
         static public string[] ReturnArray(string PathWay)
         {
-            // A missing folder yields null, not an empty array.
+            // A missing or unreadable folder yields null, not an empty array.
             if (Directory.Exists(PathWay))
             {
                 string[] extensions = new[] { ".jpg", ".tif", ".bmp", ".png", ".eps" };
                 // Matching is case-insensitive on the extension only; ".jpeg" or ".tiff" files are
                 // not listed, and subfolders are not searched.
-                string[] ar = Directory.GetFiles(PathWay, "*.*").Where(f => extensions.Contains(Path.GetExtension(f).ToLower())).ToArray();
-                return ar;
+                try
+                {
+                    string[] ar = Directory.GetFiles(PathWay, "*.*").Where(f => extensions.Contains(Path.GetExtension(f).ToLower())).ToArray();
+                    return ar;
+                }
+                catch (UnauthorizedAccessException) { return null; }
             }
             else { return null; }
         }
