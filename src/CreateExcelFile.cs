@@ -18,8 +18,7 @@ namespace Picd
                 // not listed, and subfolders are not searched.
                 try
                 {
-                    string[] ar = Directory.GetFiles(PathWay, "*.*").Where(f => extensions.Contains(Path.GetExtension(f).ToLower())).ToArray();
-                    return ar;
+                    return Directory.GetFiles(PathWay, "*.*").Where(f => extensions.Contains(Path.GetExtension(f).ToLower())).ToArray();
                 }
                 catch (UnauthorizedAccessException) { return null; }
             }
